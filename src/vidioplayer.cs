@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class vidioplayer : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
