@@ -12,7 +12,7 @@ public class TotalScore : MonoBehaviour
         // Jumlahkan score dari Hari1 sampai Hari4
         for (int i = 1; i <= 4; i++)
         {
-            total += PlayerPrefs.GetInt("Hari" + i, 0);
+            total += PlayerPrefs.GetInt("DailyScore_Day" + i, 0);
         }
 
         if (hasilScoreText != null)

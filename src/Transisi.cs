@@ -26,6 +26,9 @@ public class Transisi : MonoBehaviour
 
     void TentukanSceneBerikutnya()
     {
+        // Simpan reputasi hari yang selesai, lalu hari berikutnya mulai dari 0
+        PlayerPrefs.SetInt("DailyScore_Day" + (nextDay - 1), PlayerPrefs.GetInt("DailyScore", 0));
+        PlayerPrefs.SetInt("DailyScore", 0);
         // Stored before loading, because EndinngScene sums days 1 through CurrentDay.
         PlayerPrefs.SetInt("CurrentDay", nextDay); // Simpan hari terakhir yang dimainkan
         
