@@ -84,10 +84,10 @@ public class EnemyHealth : MonoBehaviour
         currentHealth -= damage;
         SetHealth(currentHealth);
 
+        // Update sees the empty bar and replaces the visitor, once.
         if (currentHealth <= 0)
         {
             currentHealth = 0;
-            EnemyMati();
         }
     }
 
