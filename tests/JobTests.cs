@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Play_starts_a_new_run_and_Quit_ends_it()
+    public void New_run_from_the_menu_wipes_the_prefs_and_Quit_ends_it()
     {
         Start("Main Menu", ("CurrentDay", 4), ("DailyScore", 300), ("DailyScore_Day1", 500));
         Scenes.Get<MainMenu>("MainMenu").sceneName = "Hari9";
@@ -73,7 +73,7 @@ public class JobTests
     }
 
     [Fact]
-    public void One_music_source_plays_across_scenes_with_sounds_on_top()
+    public void Music_and_sounds_one_persistent_music_source_and_one_shots()
     {
         Start("Main Menu");
         AudioSource music = AudioManager.instance.bgmSource;
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Volume_sliders_set_the_mixer_in_decibels_and_are_remembered()
+    public void Volume_settings_set_the_mixer_in_decibels_and_are_remembered()
     {
         Start("Main Menu");
         Assert.True(Scenes.mixer.GetFloat("Music", out float music) && music == 0f);
@@ -148,7 +148,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Visitor_talks_line_by_line_then_hands_over_a_card()
+    public void Visitor_talks_line_by_line_then_the_card_spawns()
     {
         foreach (string day in new[] { "Gameplay", "Hari2" })
         {
@@ -178,7 +178,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Choice_plays_the_picked_set_after_the_intro_and_starts_the_card_once()
+    public void Visitor_with_a_choice_plays_the_picked_set_and_starts_the_card_once()
     {
         Start("Hari3");
         Play.Click("Ya");
@@ -250,7 +250,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Card_tilts_snaps_to_the_stamp_and_takes_the_stamp_tag_and_sprite()
+    public void Drag_and_stamp_tilts_snaps_and_retags_the_card()
     {
         Start("Gameplay");
         Play.Talk();
@@ -284,7 +284,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Right_yes_earns_100_shows_the_reaction_and_brings_the_next_visitor()
+    public void Hand_the_card_over_a_right_yes_earns_100_and_brings_the_next_visitor()
     {
         Start("Gameplay");
         KasihKeNPC visitor = Scenes.visitor;
@@ -306,7 +306,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Reputation_keeps_a_no_and_takes_a_wrong_yes_down_to_zero()
+    public void Hand_the_card_over_a_no_keeps_and_a_wrong_yes_costs_down_to_zero()
     {
         Start("Gameplay", ("DailyScore", 100));
         KasihKeNPC visitor = Scenes.visitor;
@@ -322,7 +322,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Visitor_out_of_patience_costs_100_once_and_is_replaced()
+    public void Visitor_runs_out_of_patience_costs_100_once_and_is_replaced()
     {
         Start("Gameplay", ("DailyScore", 300));
         KasihKeNPC visitor = Scenes.visitor;
@@ -360,7 +360,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Day_ends_at_five_keeping_its_reputation_and_loads_the_next()
+    public void Next_day_at_17_keeps_the_days_reputation_and_loads_the_next()
     {
         Start("Gameplay");
         Assert.True(Scenes.Get("TransisiMasuk").activeSelf);
@@ -371,10 +371,11 @@ public class JobTests
         Timer timer = Scenes.Get<Timer>("HasilScore");
         foreach ((int minute, bool shown) in new[] { (20, false), (30, true), (40, false), (50, false) })
         {
-            Scenes.Until(() => timer.currentMinute == minute);
-            Scenes.Frame();
-            Assert.Equal(shown, Scenes.Get("Peringatan").activeSelf);
+            Scenes.Wait(minute == 20 ? 0.5f : 1f);
+            Assert.Equal((16, minute, shown), (timer.currentHour, timer.currentMinute, Scenes.Get("Peringatan").activeSelf));
         }
+        Scenes.Wait(1f);
+        Assert.Equal(("17:00", "Gameplay"), (Play.Read("Waktu"), Host.scene));
         Assert.Equal("Reputasi : 300", Play.Read("Hasil"));
         Play.Reach("Hari2");
         Assert.Equal((300, 2, 0), (PlayerPrefs.GetInt("DailyScore_Day1"), PlayerPrefs.GetInt("CurrentDay"), PlayerPrefs.GetInt("DailyScore")));
@@ -406,7 +407,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Day_end_button_goes_to_the_ending_by_the_total_of_1000()
+    public void Ending_by_the_day_end_button_needs_a_total_of_1000()
     {
         foreach ((int total, string ending) in new[] { (900, "GoodEnding"), (800, "BadEnding") })
         {
@@ -415,8 +416,9 @@ public class JobTests
             Close();
             Scenes.Frame();
             Play.Click("HariBerikutnya");
-            Assert.Equal(ending, Host.scene);
             Assert.Equal((100, 2), (PlayerPrefs.GetInt("DailyScore_Day1"), PlayerPrefs.GetInt("CurrentDay")));
+            Play.Reach(ending);
+            Assert.Equal("Total Reputasi: " + (total + 100), Play.Read("TotalTeks"));
         }
     }
 
