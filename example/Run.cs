@@ -79,7 +79,7 @@ public static class Play
         {
             ClickCard(card);
             GameObject quest = GameObject.FindWithTag("KartuQuest");
-            Console.WriteLine("Permintaan: " + quest.transform.Find("Deskripsi").GetComponent<TMP_Text>().text);
+            Console.WriteLine("Permintaan: " + Request());
             quest.transform.Find("Tutup").GetComponent<Button>().onClick.Invoke();
             ToStamp(card);
             Click(card.CompareTag("Kartu") ? "Yes" : "No");
@@ -146,6 +146,9 @@ public static class Play
         Scenes.Get<Button>(button).onClick.Invoke();
         Scenes.Frame();
     }
+
+    // The request on the open quest card.
+    public static string Request() => GameObject.FindWithTag("KartuQuest").transform.Find("Deskripsi").GetComponent<TMP_Text>().text;
 
     public static string Read(string text) => Scenes.Get<TMP_Text>(text).text;
 

@@ -234,14 +234,14 @@ public class JobTests
         Play.ClickCard(card);
         Assert.Equal(1, Count("KartuQuest"));
         GameObject quest = GameObject.FindWithTag("KartuQuest");
-        string request = quest.transform.Find("Deskripsi").GetComponent<TMP_Text>().text;
+        string request = Play.Request();
         Assert.Contains(request, card.CompareTag("Kartu") ? new[] { "Antar surat ke desa sebelah", "Basmi slime di ladang" } : new[] { "Curi harta raja", "Bakar hutan elf" });
         quest.transform.Find("Tutup").GetComponent<Button>().onClick.Invoke();
         Scenes.Frame();
         Assert.Equal(0, Count("KartuQuest"));
 
         Play.ClickCard(card);
-        Assert.Equal(request, GameObject.FindWithTag("KartuQuest").transform.Find("Deskripsi").GetComponent<TMP_Text>().text);
+        Assert.Equal(request, Play.Request());
         Play.ToStamp(card);
         Play.Click("No");
         Play.ToVisitor(card, Scenes.visitor.gameObject);
