@@ -175,7 +175,8 @@ public static class Scenes
             ("speakerSet1", speakers), ("dialogueSet1", new[] { "Permisi, saya mau mengambil quest.", "Silakan, saya lihat kartunya dulu." }),
             ("speakerSet2", speakers), ("dialogueSet2", new[] { "Halo! Aku butuh bantuan guild.", "Baik, tunjukkan kartu permintaanmu." }),
         };
-        (string, object)[] lineSprites = { ("speakerSpriteSet1", Arts("Petualang1", "Resepsionis1")), ("speakerSpriteSet2", Arts("Petualang2", "Resepsionis2")) };
+        Sprite[] sprites1 = Arts("Petualang1", "Resepsionis1"), sprites2 = Arts("Petualang2", "Resepsionis2");
+        (string, object)[] lineSprites = { ("speakerSpriteSet1", sprites1), ("speakerSpriteSet2", sprites2) };
         if (day == 1)
         {
             DialogNPCTutorial tutorial = Add<DialogNPCTutorial>(Obj("Dialogue"), view.Concat(sets).Concat(lineSprites).Append(("Tutorial", Obj("Tutorial", active: false))).Append(("characterSpriteRenderer", portrait)).ToArray());
@@ -191,7 +192,7 @@ public static class Scenes
             {
                 ("yesButton", yes), ("noButton", no), ("characterSprite", portrait),
                 ("speakerIntroSet1", new[] { "Ketua Guild" }), ("introDialogue", new[] { "Hari ini ramai. Kamu siap melayani?" }),
-                ("introSprites", Arts("Ketua")), ("spritesSet1", Arts("Petualang1", "Resepsionis1")), ("spritesSet2", Arts("Petualang2", "Resepsionis2")),
+                ("introSprites", Arts("Ketua")), ("spritesSet1", sprites1), ("spritesSet2", sprites2),
             }).ToArray());
             arrive = choice.StartDialogue;
         }
