@@ -223,8 +223,9 @@ public static class Scenes
 
         // Pause, with the scene's buttons that also pause and resume the music.
         GameObject pausePanel = Obj("PausePanel");
+        Action resumeMusic = () => AudioManager.instance?.ResumeAudio();
         Pause pause = Add<Pause>(Obj("Pause"), ("PausePanel", pausePanel),
-            ("resumeButton", Button("Resume", pausePanel.transform, () => AudioManager.instance?.ResumeAudio())), ("quitButton", Button("Keluar", pausePanel.transform)));
+            ("resumeButton", Button("Resume", pausePanel.transform, resumeMusic)), ("quitButton", Button("Keluar", pausePanel.transform, resumeMusic)));
         Button("TombolJeda", null, pause.PauseMenu, () => AudioManager.instance?.PauseAudio());
     }
 

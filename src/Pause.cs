@@ -70,6 +70,7 @@ public class Pause : MonoBehaviour
     public void Quit()
     {
         Time.timeScale = 1f; // Pastikan waktu kembali berjalan sebelum pindah scene
+        AudioListener.pause = false;
         SceneManager.LoadScene("Main Menu");
     }
 }

@@ -143,8 +143,14 @@ public class JobTests
 
         Play.Click("TombolJeda");
         Play.Click("Keluar");
-        Assert.Equal("Main Menu", Host.scene);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(("Main Menu", 1f, true), (Host.scene, Time.timeScale, AudioManager.instance.bgmSource.isPlaying));
+        Play.Reach("Main Menu");
+        Play.Click("Play");
+        Play.Reach("Gameplay");
+        Host.Press(KeyCode.Escape);
+        Scenes.Frame();
+        Scenes.Get<Pause>("Pause").Quit(); // as a quit button with no other listener
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]
