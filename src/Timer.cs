@@ -44,9 +44,9 @@ public class Timer : MonoBehaviour
         if (transisiScript != null)
         {
             transisiScript.MulaiTransisi();
-            yield return new WaitForSeconds(1.5f); // Tunggu animasi transisi selesai
+            yield break; // Transisi memuat scene berikutnya setelah animasinya
         }
         
-        SceneManager.LoadScene(nextSceneName); // Pindah ke scene berikutnya setelah transisi
+        SceneManager.LoadScene(nextSceneName); // Pindah ke scene berikutnya tanpa transisi
     }
 }
