@@ -36,6 +36,8 @@ public class DragObject : MonoBehaviour
     {
         _dragOffset = transform.position - GetMousePos();
         startPos = transform.position;
+        // A new pickup cancels the layer restore still pending from the last release.
+        StopAllCoroutines();
         // Switching to the DragObject layer on pickup changes which collisions apply while the
         // card is held.
         gameObject.layer = LayerMask.NameToLayer("DragObject");

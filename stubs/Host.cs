@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static string nextScene;
         internal static bool mouseDown;
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        static readonly List<Coroutine> routines = new List<Coroutine>();
+        internal static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frame;
         static bool building;

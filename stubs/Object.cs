@@ -113,6 +113,8 @@ namespace UnityEngine
             if (routine != null) routine.stopped = true;
         }
 
+        public void StopAllCoroutines() => Host.routines.ForEach(c => c.stopped |= c.owner == this);
+
         public void Invoke(string methodName, float time) => StartCoroutine(Later(methodName, time));
 
         IEnumerator Later(string methodName, float time)
