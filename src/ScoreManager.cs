@@ -50,6 +50,7 @@ public class ScoreManager : MonoBehaviour
         // Lanjut ke hari berikutnya
         currentDay++;
         PlayerPrefs.SetInt("CurrentDay", currentDay);
+        dailyScore = 0;
         PlayerPrefs.SetInt("DailyScore", 0); // Reset skor harian
         PlayerPrefs.Save();
         UpdateScoreUI();
