@@ -213,7 +213,7 @@ public static class Scenes
         Add<ColliderJam>(clock, ("_jam", clock.AddComponent<Jam>()), ("BukaTutup", Text("BukaTutup", null, "Buka")), ("UiHasilScore", panel), ("SpawnerNpc", spawner));
         Add<HasilScore>(panel, ("hasilScoreText", Text("Hasil", panel.transform)));
         Transisi transisi = Add<Transisi>(panel, ("transisiObj", Obj("Transisi", active: false)), ("nextDay", day + 1));
-        Timer timer = Add<Timer>(panel, ("timerText", Text("Waktu", panel.transform, "16:00")), ("nextSceneName", day < 5 ? DayScene(day + 1) : "EndingScene"), ("transisiScript", transisi));
+        Timer timer = Add<Timer>(panel, ("timerText", Text("Waktu", panel.transform, "16:00")), ("transisiScript", transisi));
         GameObject warning = Obj("Peringatan", panel.transform);
         Text("PeringatanTeks", warning.transform, "Guild sebentar lagi tutup!");
         Add<Peringatan>(panel, ("peringatanObj", warning), ("timerScript", timer));
