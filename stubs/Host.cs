@@ -48,7 +48,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in behaviours.Where(b => b.enabled && b.gameObject.activeInHierarchy))
                 Call(b, "Update");
             foreach (Rigidbody2D body in live.OfType<Rigidbody2D>())
-                body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+                body.transform.position += body.velocity * Time.deltaTime;
             foreach (Coroutine c in routines.ToList())
                 if (!c.stopped && c.owner != null && frame >= c.wakeFrame && Time.time >= c.wakeTime)
                     Step(c);
